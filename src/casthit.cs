@@ -1,0 +1,9 @@
+/// <summary>
+/// A hit entry made of index, distance and name.
+/// </summary>
+struct casthit
+{
+	public int index;
+	public float distance;
+	public string name;
+}
