@@ -38,11 +38,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Sets the build list: scene i is laid out by the i-th method.
+        /// Sets the build list, scene i laid out by the i-th method, and starts afresh with no
+        /// scene loaded.
         /// </summary>
         public static void SetScenes(params (string name, Action layOut)[] list)
         {
             scenes = list;
+            Clear();
+            activeScene = "";
         }
 
         /// <summary>
@@ -166,13 +169,7 @@ namespace UnityEngine
 
         private static void Load(int index)
         {
-            pendingScene = -1;
-            foreach (GameObject go in objects.ToList())
-            {
-                go.destroyed = true;
-            }
-            objects.Clear();
-            timers.Clear();
+            Clear();
             activeScene = scenes[index].name;
             layingOut = true;
             scenes[index].layOut();
@@ -187,6 +184,17 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        private static void Clear()
+        {
+            pendingScene = -1;
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+            }
+            objects.Clear();
+            timers.Clear();
         }
 
         private static List<MonoBehaviour> Running()
