@@ -74,7 +74,7 @@ public class GameTests : Play
         GameObject civilian = Get("Civilian");
         Assert.Contains("Civilian plays death01", Run("shoot civilian"));
         Assert.False(civilian.GetComponent<hoMove>().enabled);
-        Assert.Equal(civilian.transform.position.ToString(), Get("Blood(Clone)").transform.position.ToString());
+        Assert.Equal(civilian.transform.position, Get("Blood(Clone)").transform.position);
         Assert.Equal("", Run("shoot civilian"));
         Assert.Single(Host.Objects, o => o.name == "Blood(Clone)");
         string said = Run("wait 2.5");

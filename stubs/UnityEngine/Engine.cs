@@ -18,11 +18,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public override string ToString()
-        {
-            return string.Format("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z);
-        }
     }
 
     /// <summary>
@@ -164,22 +159,14 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays named animations; with no renderer here it writes a line and keeps the name.
+    /// Plays named animations; with no renderer here it writes a line for each.
     /// </summary>
     public class Animation : Behaviour
     {
-        private string playing;
-
         public bool Play(string animation)
         {
-            playing = animation;
             Console.WriteLine("animation: " + gameObject.name + " plays " + animation);
             return true;
-        }
-
-        public bool IsPlaying(string animation)
-        {
-            return playing == animation;
         }
     }
 
