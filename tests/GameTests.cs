@@ -14,9 +14,7 @@ public class GameTests : Play
     [InlineData(25, true)]
     public void EachLevelGroupMapsOntoSlotsZeroToNine(int level, bool timer)
     {
-        PlayerPrefs.SetInt("LevelsUnlocked", level);
-        Run("click Mission", level > 20 ? "click 2" : "click 1", level > 10 && level <= 20 ? "click Next" : "",
-            "level " + level, "wait 1");
+        OpenLevel(level);
         Assert.True(Shown("Player 5") && Shown("Objective panel"));
         Assert.Equal("Objective 5: take out the terrorist, spare the civilian", Text("Objective"));
         Run("click LetGo");

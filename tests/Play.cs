@@ -60,13 +60,21 @@ public abstract class Play
     }
 
     /// <summary>
-    /// Opens level n from the level list, as newest unlocked level unless told otherwise, and
-    /// lets it go.
+    /// Opens level n from the level list, as newest unlocked level unless told otherwise.
     /// </summary>
-    protected static void StartLevel(int n, int unlocked = 0)
+    protected static void OpenLevel(int n, int unlocked = 0)
     {
         PlayerPrefs.SetInt("LevelsUnlocked", unlocked > 0 ? unlocked : n);
         Run("click Mission", n > 20 ? "click 2" : "click 1", n > 10 && n <= 20 ? "click Next" : "",
-            "level " + n, "wait 1", "click LetGo");
+            "level " + n, "wait 1");
+    }
+
+    /// <summary>
+    /// Opens level n and lets it go.
+    /// </summary>
+    protected static void StartLevel(int n, int unlocked = 0)
+    {
+        OpenLevel(n, unlocked);
+        Run("click LetGo");
     }
 }
