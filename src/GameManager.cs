@@ -302,7 +302,7 @@ public class GameManager : MonoBehaviour
         if (isgamestart)
         {
             //check if the level is win or not
-            if (!islevelWin || !islevelfailed)
+            if (!islevelWin && !islevelfailed)
             {
                 //check keyboard input escape pressed and game is not paused
                 if (Input.GetKeyDown(KeyCode.Escape) && !ispause)
@@ -407,7 +407,7 @@ public class GameManager : MonoBehaviour
             if (HeadShot > 0)
             {
                 //show header text
-                paneltext[0].text = (HeadShot / HeadShot).ToString();
+                paneltext[0].text = HeadShot.ToString();
             }
             //else headshot is zero
             else
