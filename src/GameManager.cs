@@ -48,9 +48,9 @@ public class GameManager : MonoBehaviour
     [SerializeField]
     private AudioClip click;
     //used to cache audio source
-    private AudioSource ads;
+    private AudioSource audioSource;
     //used to cache Gun gameobject
-    private GameObject[] gunads;
+    private GameObject[] guns;
     //boolen used to check if the level is finish or not
     public static bool isnext;
     //string message used to show the objecive message on the ui
@@ -98,7 +98,7 @@ public class GameManager : MonoBehaviour
         //level not failed yet
         islevelfailed = false;
         //get audio source
-        ads = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         //show player on start
         ShowPlayerOnStart();
     }
@@ -109,29 +109,29 @@ public class GameManager : MonoBehaviour
 	void Start () 
     {
         //get all the gun gameobject
-        gunads = GameObject.FindGameObjectsWithTag("Gun");
+        guns = GameObject.FindGameObjectsWithTag("Gun");
         //check the correspoing player prefs value
         if (PlayerPrefs.GetInt("Sound") == 1)
         {
             //turn on gun audio source
-            foreach (GameObject gun in gunads)
+            foreach (GameObject gun in guns)
             {
                 // Every object tagged Gun must carry an AudioSource or this line throws.
                 gun.GetComponent<AudioSource>().enabled = true;
             }
             //turn on audio source
-            ads.enabled = true;
+            audioSource.enabled = true;
         }
         //check the correspoing player prefs value
         else if (PlayerPrefs.GetInt("Sound") == 0)
         {
             //turn off gun audio source
-            foreach (GameObject gun in gunads)
+            foreach (GameObject gun in guns)
             {
                 gun.GetComponent<AudioSource>().enabled = false;
             }
             //turn off audio source
-            ads.enabled = false;
+            audioSource.enabled = false;
         }
 	}
 
@@ -463,7 +463,7 @@ public class GameManager : MonoBehaviour
         //show text
         alltext.SetActive(true);
         //play sound
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         //game is not start
         isgamestart = false;
         //hide thins
@@ -498,7 +498,7 @@ public class GameManager : MonoBehaviour
         //close tetx
         alltext.SetActive(false);
         //play sound
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         //reset time scale
         Time.timeScale = 1;
         //set game start 
@@ -525,7 +525,7 @@ public class GameManager : MonoBehaviour
     public void Restart()
     {
         //play sound
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         //load scene
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
@@ -538,7 +538,7 @@ public class GameManager : MonoBehaviour
         //check next level true
         isnext = true;
         //play sound
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         //load level list
         SceneManager.LoadScene(1);
     }
@@ -549,7 +549,7 @@ public class GameManager : MonoBehaviour
     public void MainMenu()
     {
         //play sound
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         // Scene 0 is the main menu; scene 1 holds the level list, as used by Nextlevel.
         SceneManager.LoadScene(0);
     }

@@ -38,7 +38,7 @@ public class MainMenuManager : MonoBehaviour
     private Toggle Toggleblood;
     [SerializeField]
     private AudioClip click;
-    private AudioSource ads;
+    private AudioSource audioSource;
     [SerializeField]
     private AudioSource music;
 
@@ -78,7 +78,7 @@ public class MainMenuManager : MonoBehaviour
     /// Starts at -1, which no stored score matches, so the first Update always refreshes the score
     /// text.
     /// </summary>
-    private int fakescore =-1;
+    private int shownscore =-1;
 
 	// Use this for initialization
 	void Start ()
@@ -116,7 +116,7 @@ public class MainMenuManager : MonoBehaviour
 
         Scoretext.text = PlayerPrefs.GetInt("Score").ToString();
 
-        ads = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
 
         DefaultSoundSetting();
 
@@ -139,10 +139,10 @@ public class MainMenuManager : MonoBehaviour
     {
         // Refreshes the score label only when the stored score changes, for example after a
         // purchase.
-        if (PlayerPrefs.GetInt("Score") != fakescore)
+        if (PlayerPrefs.GetInt("Score") != shownscore)
         {
             Scoretext.text = PlayerPrefs.GetInt("Score").ToString();
-            fakescore = PlayerPrefs.GetInt("Score");
+            shownscore = PlayerPrefs.GetInt("Score");
         }
 
         // Escape and the Android back button both run Back.
@@ -171,7 +171,7 @@ public class MainMenuManager : MonoBehaviour
     public void Back()
     {
         // Steps back one menu level, and the order of the checks decides which panel closes first.
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         //back the main memu
         if (Menupanel[0].activeSelf && !Menupanel[5].activeSelf && !Menupanel[7].activeSelf)
         {
@@ -247,12 +247,12 @@ public class MainMenuManager : MonoBehaviour
         if (Toggleaudio.isOn)
         {
             // Muting disables the AudioSource, which silences the click sounds as well.
-            ads.enabled = true;
+            audioSource.enabled = true;
             PlayerPrefs.SetInt("Sound", 1);
         }
         else if (!Toggleaudio.isOn)
         {
-            ads.enabled = false;
+            audioSource.enabled = false;
             PlayerPrefs.SetInt("Sound", 0);
         }
 
@@ -293,7 +293,7 @@ public class MainMenuManager : MonoBehaviour
         }
         if (!PlayerPrefs.HasKey("Sound"))
         {
-            ads.enabled = true;
+            audioSource.enabled = true;
             PlayerPrefs.SetInt("Sound", 1);
         }
         if (!PlayerPrefs.HasKey("Music"))
@@ -309,14 +309,14 @@ public class MainMenuManager : MonoBehaviour
         // step.
         if (PlayerPrefs.GetInt("Sound", 0) == 1)
         {
-            ads.enabled = true;
+            audioSource.enabled = true;
             Toggleaudio.isOn = true;
         }
         else if (PlayerPrefs.GetInt("Sound", 0) == 0)
         {
-            // Keeps ads enabled even when sound is 0; CheckTooglevalue disables it on the next
-            // frame.
-            ads.enabled = true;
+            // Keeps audioSource enabled even when sound is 0; CheckTooglevalue disables it on the
+            // next frame.
+            audioSource.enabled = true;
             Toggleaudio.isOn = false;
         }
 
@@ -357,7 +357,7 @@ public class MainMenuManager : MonoBehaviour
             }
             Menupanel[0].SetActive(false);
             Menupanel[1].SetActive(true);
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
 
         }
         else if (btnname == "Sound")
@@ -365,26 +365,26 @@ public class MainMenuManager : MonoBehaviour
         }
         else if (btnname == "More")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
         else if (btnname == "Exit")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             // Application.Quit has no effect in the editor.
             Application.Quit();
         }
         else if (btnname == "Rateus")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
         else if (btnname == "Yes")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             Application.Quit();
         }
         else if (btnname == "No")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             Menupanel[5].SetActive(false);
         }
         else if (btnname == "Next")
@@ -392,7 +392,7 @@ public class MainMenuManager : MonoBehaviour
             // Moves to the second page of levels only from the first.
             if (LevelSelectedpanel[0].activeSelf)
             {
-                ads.PlayOneShot(click);
+                audioSource.PlayOneShot(click);
                 LevelSelectedpanel[1].SetActive(true);
                 LevelSelectedpanel[0].SetActive(false);
             }
@@ -402,7 +402,7 @@ public class MainMenuManager : MonoBehaviour
             // Moves back to the first page only from the second.
             if (LevelSelectedpanel[1].activeSelf)
             {
-                ads.PlayOneShot(click);
+                audioSource.PlayOneShot(click);
                 LevelSelectedpanel[0].SetActive(true);
                 LevelSelectedpanel[1].SetActive(false);
             }
@@ -410,7 +410,7 @@ public class MainMenuManager : MonoBehaviour
 
         else if (btnname == "Mission")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             Menupanel[1].SetActive(false);
             Menupanel[2].SetActive(true);
             // Hides the score label while the mission list is open.
@@ -422,14 +422,14 @@ public class MainMenuManager : MonoBehaviour
         }
         else if (btnname == "1")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             // Opens the mission group in panel 3.
             Menupanel[3].SetActive(true);
             Menupanel[2].SetActive(false);
         }
         else if (btnname == "2")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             // Opens the mission group in panel 4.
             Menupanel[4].SetActive(true);
             Menupanel[2].SetActive(false);
@@ -439,12 +439,12 @@ public class MainMenuManager : MonoBehaviour
             // Toggles the settings panel.
             if (!Menupanel[7].activeSelf)
             {
-                ads.PlayOneShot(click);
+                audioSource.PlayOneShot(click);
                 Menupanel[7].SetActive(true);
             }
             else
             {
-                ads.PlayOneShot(click);
+                audioSource.PlayOneShot(click);
                 Menupanel[7].SetActive(false);
             }
         }
@@ -454,7 +454,7 @@ public class MainMenuManager : MonoBehaviour
         }
         else if (btnname == "Upgrade")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             GunSelection[0].SetActive(false);
             GunSelection[1].SetActive(true);
             GunSelection[2].SetActive(false);
@@ -467,7 +467,7 @@ public class MainMenuManager : MonoBehaviour
                 // 0.33, 0.66, 0.99.
                 if (PlayerPrefs.GetInt("Score", 0) >= 200 && gunslider[0].value < 0.99f)
                 {
-                    ads.PlayOneShot(click);
+                    audioSource.PlayOneShot(click);
                     gunslider[0].value += 0.33f;
                     PlayerPrefs.SetFloat("zoomslider", PlayerPrefs.GetFloat("zoomslider", 0) + 0.33f);
                     PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 200);
@@ -478,7 +478,7 @@ public class MainMenuManager : MonoBehaviour
                 // Gun 2 starts at 0.33, so only two zoom steps fit under 0.99.
                 if (PlayerPrefs.GetInt("Score", 0) >= 200 && gunslider[4].value < 0.99f)
                 {
-                    ads.PlayOneShot(click);
+                    audioSource.PlayOneShot(click);
                     gunslider[4].value += 0.33f;
                     PlayerPrefs.SetFloat("zoomslider1", PlayerPrefs.GetFloat("zoomslider1", 0) + 0.33f);
                     PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 200);
@@ -491,7 +491,7 @@ public class MainMenuManager : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("Score", 0) >= 200 && gunslider[1].value < 0.99f)
                 {
-                    ads.PlayOneShot(click);
+                    audioSource.PlayOneShot(click);
                     gunslider[1].value += 0.33f;
                     PlayerPrefs.SetFloat("rangeslider", PlayerPrefs.GetFloat("rangeslider", 0) + 0.33f);
                     PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 200);
@@ -501,7 +501,7 @@ public class MainMenuManager : MonoBehaviour
             {
                 if (PlayerPrefs.GetInt("Score", 0) >= 200 && gunslider[5].value < 0.99f)
                 {
-                    ads.PlayOneShot(click);
+                    audioSource.PlayOneShot(click);
                     // Gun 2 range goes up by 0.40 from a base of 0.20, which allows two steps:
                     // 0.20, 0.60, 1.00.
                     gunslider[5].value += 0.40f;
@@ -518,7 +518,7 @@ public class MainMenuManager : MonoBehaviour
                 // Three stability steps of 0.33 each for gun 1, at 200 score per step.
                 if ((PlayerPrefs.GetInt("Score", 0) >= 200 && gunslider[2].value < 0.99f))
                 {
-                    ads.PlayOneShot(click);
+                    audioSource.PlayOneShot(click);
                     gunslider[2].value += 0.33f;
                     PlayerPrefs.SetFloat("stabilityslider", PlayerPrefs.GetFloat("stabilityslider", 0) + 0.33f);
                     PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 200);
@@ -530,7 +530,7 @@ public class MainMenuManager : MonoBehaviour
                 // Gun 2 stability starts at 0.20, so it takes three steps to pass 0.99.
                 if ((PlayerPrefs.GetInt("Score", 0) >= 200 && gunslider[6].value < 0.99f))
                 {
-                    ads.PlayOneShot(click);
+                    audioSource.PlayOneShot(click);
                     gunslider[6].value += 0.33f;
                     PlayerPrefs.SetFloat("stabilityslider1", PlayerPrefs.GetFloat("stabilityslider1", 0) + 0.33f);
                     PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 200);
@@ -539,18 +539,18 @@ public class MainMenuManager : MonoBehaviour
         }
         else if (btnname == "Gun")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             GunSelection[0].SetActive(false);
             GunSelection[1].SetActive(false);
             GunSelection[2].SetActive(true);
         }
         else if (btnname == "Link1")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
         else if (btnname == "Link2")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
         //weapon selection button
         else if (btnname == "Barret")
@@ -558,7 +558,7 @@ public class MainMenuManager : MonoBehaviour
             // Picking the gun that is already selected does nothing, so no click sound plays.
             if (GunSelected != 1)
             {
-                ads.PlayOneShot(click);
+                audioSource.PlayOneShot(click);
                 GunSelected = 1;
                 gunimg.sprite = gunimage[0];
                 GunSelection[3].SetActive(true);
@@ -569,7 +569,7 @@ public class MainMenuManager : MonoBehaviour
         {
             if (GunSelected != 2)
             {
-                ads.PlayOneShot(click);
+                audioSource.PlayOneShot(click);
                 GunSelected = 2;
                 gunimg.sprite = gunimage[1];
                 GunSelection[4].SetActive(true);
@@ -600,7 +600,7 @@ public class MainMenuManager : MonoBehaviour
         {
             // Only works when LevelsUnlocked is at least the level number; locked levels ignore
             // the click.
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             isloading = true;
             Menupanel[6].SetActive(true);
             //set level selected
